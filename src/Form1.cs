@@ -764,11 +764,10 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 											return;
 										}
 										foreach(System.Data.DataRow rows in ttr){
-											// Descendants are packed under the new number one
-											// level further down, in the order Select returns
-											// them. This moves one level of descendants only.
-											rows["类号"] = i + N_test / 10 * j;
-											j ++;
+											// Each descendant keeps its offset from the old
+											// number, scaled from the old span n to the new
+											// span N_test, so every level keeps its depth.
+											rows["类号"] = (int)(i + (long)(int.Parse(rows["类号"].ToString()) - t) * N_test / n);
 										}
 									}
 									drs[0]["类号"] = i;
@@ -1039,8 +1038,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			int j = lvl = lvl + 1;
 			foreach(TreeNode tn in cur.Nodes)
 			{
-				// No_S is never reset here, so numbering continues across exports until the form
-				// is reopened.
+				// No_S is not reset here, so numbering runs on across exports until 清除 resets it.
 				if(chkIsNum.Checked){
 					No_S ++; orderNo = No_S.ToString() + ".";
 				}
@@ -1164,8 +1162,10 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						num1=cmd.ExecuteNonQuery();
 						MessageBox.Show("删除"+num1.ToString()+"条记录！");
 						treeView1.SelectedNode.Remove();
-						// This SQL deletes outside the DataTable, so the table is filled again to
-						// pick up the removed rows.
+						// This SQL deletes outside the DataTable, and Fill does not take rows out, so
+						// the deleted range leaves dt here before the table is filled again.
+						foreach(System.Data.DataRow gone in dt.Select("类号>" + (num - 1) + " and 类号<" + j))
+							dt.Rows.Remove(gone);
 						adpArr[witchDt].Fill(this.dataSet11, tblNam);
 					}
 				}else{
@@ -1237,17 +1237,18 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			// Empties every level buffer, so the next export does not repeat earlier text.
 			while(i ++ < strArr.Length)
 				strArr[i - 1] = "";//清除保存数据
+			No_S = 0;
 		}
 		private void button7_Click(object sender, System.EventArgs e) {
-			adpArr[0].Update(this.dataSet11,dt.TableName);
+			adpArr[witchDt].Update(this.dataSet11,dt.TableName);
 			dt.AcceptChanges();
-			adpArr[0].Fill(this.dataSet11, dt.TableName);
+			adpArr[witchDt].Fill(this.dataSet11, dt.TableName);
 			dataGrid1.DataSource = dt;
 		}
 		private void button8_Click(object sender, System.EventArgs e) {
 			if(this.dataGrid1.CurrentRowIndex != -1) {
 				dt.DefaultView.Delete(dataGrid1.CurrentRowIndex);
-				adpArr[0].Update(dataSet11, dt.TableName);
+				adpArr[witchDt].Update(dataSet11, dt.TableName);
 				dt.AcceptChanges();
 				adpArr[witchDt].Fill(dataSet11, dt.TableName);
 				dataGrid1.Update();

@@ -52,13 +52,13 @@ namespace knowledge_Tree
                 while ((a = a / 10) % 10 == 0)
                     t++;
             }
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < 10; i++)
                 sids = sids + (ids + idMain[t] * i) + ",";
 
             sids = sids.Substring(0, sids.Length - 1);
 
-            // Children are the nine codes ids + step*i, kept only if above the parent and below
-            // the parent's next sibling; for 1000 the step is 100, so 1100..1800 qualify.
+            // Children are the ten codes ids + step*i, kept only if above the parent and below
+            // the parent's next sibling; for 1000 the step is 100, so 1100..1900 qualify.
             dt.DefaultView.RowFilter = "类号>" + idsMain + " and 类号<" + (ids + idMain[t] * 10) + "" + " and  类号 in (" + sids + ") ";
 
             foreach (DataRowView dr in dt.DefaultView)
