@@ -1246,7 +1246,9 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			dataGrid1.DataSource = dt;
 		}
 		private void button8_Click(object sender, System.EventArgs e) {
-			if(this.dataGrid1.CurrentRowIndex != -1) {
+			// The grid's position is -1 with no row, as CurrentRowIndex is on .NET; Mono's DataGrid
+			// gives row 0 there.
+			if(this.dataGrid1.BindingContext[dt].Position != -1) {
 				dt.DefaultView.Delete(dataGrid1.CurrentRowIndex);
 				adpArr[witchDt].Update(dataSet11, dt.TableName);
 				dt.AcceptChanges();
