@@ -46,7 +46,7 @@ namespace knowledge_Tree.Tests
 			return node.Text + (node.Nodes.Count == 0 ? "" : "[" + string.Join(" ", node.Nodes.Cast<TreeNode>().Select(Shape)) + "]");
 		}
 
-		public void Exec(string sql)
+		void Exec(string sql)
 		{
 			using (SqliteConnection c = new SqliteConnection("Data Source=kbdata.mdb"))
 			{
@@ -56,7 +56,7 @@ namespace knowledge_Tree.Tests
 			}
 		}
 
-		/// <summary>The stored rows of a table, "类号:内容" each, in 类号 order.</summary>
+		/// <summary>The stored rows of a table, "类号:内容" each (with "/说明" where there is one), in 类号 order.</summary>
 		public string Table(string name = "数总")
 		{
 			List<string> rows = new List<string>();

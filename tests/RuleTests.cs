@@ -19,7 +19,7 @@ namespace knowledge_Tree.Tests
 				h.Select(0);
 				h.Click("toolStripMenuItem4");
 				h.Type("Z1");
-				h.Tree.SelectedNode = h.Tree.Nodes[0];
+				h.Select();
 				h.Key(Keys.F12);
 				h.Type("T");
 				Assert.Equal("0:零 10000000:Z1 100000000:A 110000000:A1 120000000:A2 130000000:A3 400000000:T", h.Table());
