@@ -842,8 +842,8 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					dt_o = e.Node.Parent.Tag as System.Data.DataRowView;
 					int ctl = e.Node.Parent.Nodes.Count;
 					// Each parent holds at most nine children, because a level stores only the
-					// digits 1 to 9.
-					if(ctl > 8)
+					// digits 1 to 9; ctl already counts the new node.
+					if(ctl > 9)
 					{
 						MessageBox.Show("该类已经满9个，原则上一个类别数不超过9。");
 						txtShuoMing.Visible = false;
@@ -871,14 +871,13 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						if(dt_o != null)
 							i = int.Parse(dt_o["类号"].ToString()) + j * k;
 						else{
-							// Top-level numbers follow the count of the first root's children; k =
-							// 20 ends the loop after one pass.
-							i = j * (treeView1.Nodes[0].Nodes.Count + 1);
-							k = 20;}
+							// Top-level numbers start from the count of the first root's children,
+							// the new node included, and move on while that number is taken.
+							i = j * (treeView1.Nodes[0].Nodes.Count + k - 1);}
 						System.Data.DataRow [] dr1 = dt.Select("类号=" + i);
-						// The first free slot among the nine children is taken. If all nine are
-						// used, the row added at 829 keeps no 类号.
-						if(dr1.Length < 1 || j == 100000000)
+						// The first free number is taken. If all nine tried are used, the row
+						// added above keeps no 类号.
+						if(dr1.Length < 1)
 						{
 							drvi["类号"] = i;
 							drvi["内容"] = e.Label;
@@ -908,6 +907,9 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						else
 							rows[0]["内容"]=e.Label;
 						rows[0]["说明"]=txtShuoMing.Text;
+						// The grid may hold this row in an edit of its own; ending it lets
+						// Update see the row as modified.
+						rows[0].EndEdit();
 						e.Node.Tag=rows[0];
 					}else{
 						MessageBox.Show("你所选择的记录在表中不存在！");

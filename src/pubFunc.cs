@@ -87,6 +87,8 @@ namespace knowledge_Tree
             int tneidf = 0;
 
 
+            // Rows added in the session sit at the end of dt, so the view is read in 类号 order.
+            dt.DefaultView.Sort = "类号";
             foreach (DataRowView dr in dt.DefaultView) 
             {
                 TreeNode tn = new TreeNode();

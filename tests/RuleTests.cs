@@ -11,7 +11,7 @@ namespace knowledge_Tree.Tests
 		[Fact]
 		public void Numbering_FirstFreeSlotParentZeroAndTopLevel()
 		{
-			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES (0, '零'), (100000000, 'A'), (110000000, 'A1'), (130000000, 'A3')"))
+			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES (0, '零'), (100000000, 'A'), (110000000, 'A1'), (130000000, 'A3'), (200000000, 'B')"))
 			{
 				h.Select(1);
 				h.Click("toolStripMenuItem4");
@@ -22,16 +22,21 @@ namespace knowledge_Tree.Tests
 				h.Select();
 				h.Key(Keys.F12);
 				h.Type("T");
-				Assert.Equal("0:零 10000000:Z1 100000000:A 110000000:A1 120000000:A2 130000000:A3 400000000:T", h.Table());
+				h.Select(2);
+				h.Key(Keys.Delete);
+				h.Select();
+				h.Key(Keys.F12);
+				h.Type("U");
+				Assert.Equal("0:零 10000000:Z1 100000000:A 110000000:A1 120000000:A2 130000000:A3 400000000:T 500000000:U", h.Table());
 				Assert.Empty(h.Shown);
 			}
 		}
 
 		[Fact]
-		public void AddRefusals_NoSelectionTooDeepOrFullParent()
+		public void AddRefusals_NoSelectionTooDeepOrFullParentButANinthChildIsSaved()
 		{
 			string chain = string.Join(",", Enumerable.Range(1, 9).Select(n => "(" + "111111111".Substring(0, n).PadRight(9, '0') + ", 'c')"));
-			string full = string.Join(",", Enumerable.Range(1, 9).Select(n => "(2" + n + "0000000, 'b')"));
+			string full = string.Join(",", Enumerable.Range(1, 8).Select(n => "(2" + n + "0000000, 'b')"));
 			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES " + chain + ", (200000000, 'B'), " + full))
 			{
 				string rows = h.Table();
@@ -41,9 +46,42 @@ namespace knowledge_Tree.Tests
 				h.Answer("OK", () => h.Key(Keys.F12));
 				h.Select(1);
 				h.Key(Keys.F12);
+				h.Answer("OK", () => h.Type("b9"));
+				h.Select(1);
+				h.Key(Keys.F12);
 				h.Answer("OK", () => h.Type("X"));
 				Assert.Equal(new[] { "请点击选择以后再点击[或右击]修改！", "树的深度不能大于9层！", "该类已经满9个，原则上一个类别数不超过9。" }, h.Shown);
-				Assert.Equal(rows, h.Table());
+				Assert.Equal(rows + " 290000000:b9", h.Table());
+			}
+		}
+
+		[Fact]
+		public void Edit_SavesTheRowTheGridHoldsAsCurrent()
+		{
+			using (FormHarness h = new FormHarness(JobTests.Sample))
+			{
+				h.Select(0);
+				h.Click("toolStripMenuItem6");
+				h.Type("Ax");
+				Assert.Equal(JobTests.SampleRows.Replace(":A/", ":Ax/"), h.Table());
+			}
+		}
+
+		[Fact]
+		public void SwitchingBack_ShowsNodesAddedInTheSessionUnderTheirParents()
+		{
+			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES (100000000, 'A'), (200000000, 'B')"))
+			{
+				h.Select();
+				h.Key(Keys.F12);
+				h.Type("C");
+				h.Select(0);
+				h.Key(Keys.F12);
+				h.Type("A1");
+				ComboBox combo = h.Get<ComboBox>("comboKemu");
+				combo.SelectedItem = "语法汉语树";
+				combo.SelectedItem = "数总";
+				Assert.Equal("数总[A[A1] B C]", FormHarness.Shape(h.Tree.Nodes[0]));
 			}
 		}
 
