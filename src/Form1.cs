@@ -708,7 +708,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		}
 		private void treeView1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			int i = 0, j = 1, t = 0, k = 0, n = 10;
+			int i = 0, t = 0, k = 0, n = 10;
 			System.Data.DataRowView ndDrvi = treeView1.SelectedNode.Tag as System.Data.DataRowView;
 			System.Data.DataRow [] drs = null;
 			System.Data.DataRow [] ttr = null;
