@@ -709,10 +709,10 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		private void treeView1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			int i = 0, t = 0, k = 0, n = 10;
-			System.Data.DataRowView ndDrvi = treeView1.SelectedNode.Tag as System.Data.DataRowView;
 			System.Data.DataRow [] drs = null;
 			System.Data.DataRow [] ttr = null;
 			TreeNode temp_top = (TreeNode)e.Data.GetData(typeof(TreeNode));//对象移动啦，拽得是父节点的对象
+			System.Data.DataRowView ndDrvi = temp_top.Tag as System.Data.DataRowView;
 			TreeView Tre=(TreeView)sender;
 			if(myOldNd == temp_top)
 				return;
@@ -823,6 +823,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			}
 		}
 		private void treeView1_ItemDrag(object sender, System.Windows.Forms.ItemDragEventArgs e) {
+			((TreeNode)e.Item).EndEdit(false);
 			DoDragDrop(e.Item,DragDropEffects.Move);
 		}
 		private void treeView1_AfterLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e) {
@@ -847,12 +848,14 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					{
 						MessageBox.Show("该类已经满9个，原则上一个类别数不超过9。");
 						txtShuoMing.Visible = false;
+						e.Node.Remove();
 						return;
 					}
 					if(dt_o == null){
 						if(treeView1.Nodes.Count > 19){
 							MessageBox.Show("根目录下不能超过20个或者所选结点没有TAG值！");
 							txtShuoMing.Visible = false;
+							e.Node.Remove();
 							return;
 						}
 						// Without a parent row the new node is numbered at the top level, in steps

@@ -135,6 +135,7 @@ namespace knowledge_Tree.Tests
 		{
 			using (FormHarness h = new FormHarness(Sample))
 			{
+				h.Select(0, 1);
 				Drag(h, h.Node(0, 0), h.Node(1));
 				Assert.Equal("100000000:A/a 120000000:A2 200000000:B 210000000:A1 211000000:A11", h.Table());
 				Assert.Equal("数学[A[A2] B[A1[A11]]]", FormHarness.Shape(h.Tree.Nodes[0]));
@@ -142,11 +143,10 @@ namespace knowledge_Tree.Tests
 			}
 		}
 
-		/// <summary>Drops the dragged node, selected as a drag selects it, onto the target's place on the screen.</summary>
+		/// <summary>Drops the dragged node onto the target's place on the screen; as with a press that starts a drag, the selection stays.</summary>
 		internal static void Drag(FormHarness h, TreeNode dragged, TreeNode target)
 		{
 			target.EnsureVisible();
-			h.Tree.SelectedNode = dragged;
 			Rectangle place = target.Bounds;
 			Point screen = h.Tree.PointToScreen(new Point(place.X + place.Width / 2, place.Y + place.Height / 2));
 			DragEventArgs e = new DragEventArgs(new DataObject(dragged), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);

@@ -52,6 +52,7 @@ namespace knowledge_Tree.Tests
 				h.Answer("OK", () => h.Type("X"));
 				Assert.Equal(new[] { "请点击选择以后再点击[或右击]修改！", "树的深度不能大于9层！", "该类已经满9个，原则上一个类别数不超过9。" }, h.Shown);
 				Assert.Equal(rows + " 290000000:b9", h.Table());
+				Assert.Equal("B[b b b b b b b b b9]", FormHarness.Shape(h.Node(1)));
 			}
 		}
 
