@@ -31,8 +31,8 @@ namespace knowledge_Tree
             int idsMain = ids;
             int idLin = 0;
             int idLinL = 1;
-            int a = ids / 10;
-            byte t = 1;
+            int a = ids;
+            byte t = 0;
             TreeNode k = new TreeNode() ;
             // -1 asks for the top level: it starts from 0 with step 100000000, and 0 itself passes
             // the "> -1" test.
@@ -44,11 +44,14 @@ namespace knowledge_Tree
             }
             else if (ids == 0)
                 t = 7;
+            // A code ending in a non-zero digit is at the deepest level and has no children.
+            else if (ids % 10 != 0)
+                return;
             else
             {
 
-                // Each trailing zero of the parent code beyond the first two raises the step one
-                // power of ten: 1000 gives t=2, a step of 100.
+                // Each trailing zero of the parent code beyond the first raises the step one
+                // power of ten: 1000 gives t=2, a step of 100, and 120 gives t=0, a step of 1.
                 while ((a = a / 10) % 10 == 0)
                     t++;
             }

@@ -163,10 +163,10 @@ namespace knowledge_Tree.Tests
 		}
 
 		[Fact]
-		public void ProdTrees_ListsTheNinthChildAndTheTopLevel()
+		public void ProdTrees_ListsTheNinthChildTheTopLevelAndTheLowestLevels()
 		{
 			DataTable table = new DataSet1().数总;
-			foreach (int id in new[] { 100000000, 110000000, 190000000, 900000000 })
+			foreach (int id in new[] { 100000000, 110000000, 190000000, 900000000, 111111110, 111111111, 111111120, 111111121 })
 				table.Rows.Add(null, id, id.ToString());
 			TreeNode children = new TreeNode("p");
 			pubFunc.prodTrees(children, table, 100000000);
@@ -174,6 +174,10 @@ namespace knowledge_Tree.Tests
 			TreeNode top = new TreeNode("t");
 			pubFunc.prodTrees(top, table, -1);
 			Assert.Equal("t[100000000 900000000]", FormHarness.Shape(top));
+			TreeNode last = new TreeNode("l");
+			pubFunc.prodTrees(last, table, 111111110);
+			pubFunc.prodTrees(last, table, 111111111);
+			Assert.Equal("l[111111111]", FormHarness.Shape(last));
 		}
 	}
 }
