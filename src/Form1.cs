@@ -717,7 +717,8 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			if(myOldNd == temp_top)
 				return;
 			TreeNode fatherNode = Tre.GetNodeAt(this.treeView1.PointToClient(new Point(e.X, e.Y)));//定位该点的对象是父节点
-			if(ndDrvi != null && fatherNode != null)
+			// The root holds no row, so nothing is dropped onto it.
+			if(ndDrvi != null && fatherNode != null && fatherNode.Tag != null)
 			{
 				if(temp_top.Parent == fatherNode || fatherNode.Parent == temp_top)
 					return;
@@ -835,6 +836,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			if(e.Label == null && txtShuoMing.Text.Trim() == ""){
 				if(e.Node.Text == "")
 					e.Node.Remove();
+				new_alt_del = 0;
 			}else{
 				System.Data.DataView dv = dt.DefaultView;
 				dt.DefaultView.AllowNew = true;
@@ -849,6 +851,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						MessageBox.Show("该类已经满9个，原则上一个类别数不超过9。");
 						txtShuoMing.Visible = false;
 						e.Node.Remove();
+						new_alt_del = 0;
 						return;
 					}
 					if(dt_o == null){
@@ -856,6 +859,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 							MessageBox.Show("根目录下不能超过20个或者所选结点没有TAG值！");
 							txtShuoMing.Visible = false;
 							e.Node.Remove();
+							new_alt_del = 0;
 							return;
 						}
 						// Without a parent row the new node is numbered at the top level, in steps
@@ -924,6 +928,8 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 				}else if(new_alt_del == 1)
 					e.Node.Tag=drvi;
 				txtShuoMing.ReadOnly = true;
+				// The edit is over, so later selections show their notes again.
+				new_alt_del = 0;
 				System.Threading.Thread.Sleep(100);//让开线程
 			}
 		}
@@ -1141,9 +1147,13 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		}
 		void delNode() {//删除
 			new_alt_del = 3;
+			// Mono selects no node once the selected one is removed.
+			if(treeView1.SelectedNode == null){MessageBox.Show("没有选择结点！"); return;}
 			if(treeView1.SelectedNode.Text == "")
 				treeView1.SelectedNode.Remove();
 			else{
+				// The root holds no row and is not deleted.
+				if(treeView1.SelectedNode.Tag == null){MessageBox.Show("无TAG对象！不能删除！"); return;}
 				if(treeView1.SelectedNode.Nodes.Count > 0){
 					int t, k; int num=-1; int j = 1; int num1 = 0;
 					System.Data.DataRowView drv = treeView1.SelectedNode.Tag as System.Data.DataRowView;
@@ -1207,9 +1217,14 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		}
 		private void toolStripMenuItem7_Click_1(object sender, System.EventArgs e) { upRow();}
 		public void upRow(){
-			// The first child has no previous sibling to swap with.
-			if(curntND == curntND.Parent.Nodes[0])
+			// The root and a first child have no previous sibling to swap with.
+			if(curntND.Parent == null || curntND == curntND.Parent.Nodes[0])
 				return;
+			// Children hang on their parent's 类号, which stays in place, so a node with a branch
+			// is not swapped.
+			if(curntND.Nodes.Count > 0 || curntND.PrevNode.Nodes.Count > 0){
+				MessageBox.Show("有子结点的类不能上移！");
+				return;}
 			System.Data.DataRowView drv=curntND.Tag as DataRowView;
 			System.Data.DataRowView drvPrev = curntND.PrevNode.Tag as DataRowView;
 			if(drv == null)
@@ -1223,10 +1238,12 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					System.Data.DataRow [] drsPrev = dt.Select("类号=" + xPrev);
 					if(drs.Length != 1 || drsPrev.Length != 1)
 						MessageBox.Show("该类号找到多余的交换对象！");
-					// Only 内容 is swapped between the two rows. Their 类号 keep their positions, so
-					// the order of the children stays the same.
+					// 内容 and 说明 are swapped between the two rows. Their 类号 keep their positions.
+					object notes = drs[0]["说明"];
 					drs[0]["内容"] = drsPrev[0]["内容"];
 					drsPrev[0]["内容"] = LblStr;
+					drs[0]["说明"] = drsPrev[0]["说明"];
+					drsPrev[0]["说明"] = notes;
 					Updat(0);
 					curntND.Text =curntND.PrevNode.Text;
 					curntND.PrevNode.Text =LblStr;

@@ -54,6 +54,8 @@ namespace knowledge_Tree.Tests
 				h.Type("B1");
 				Assert.Equal(SampleRows + " 210000000:B1/注", h.Table());
 				Assert.Equal("B[B1]", FormHarness.Shape(h.Node(1)));
+				h.Select(0);
+				Assert.Equal("a", h.Get<TextBox>("txtShuoMing").Text);
 				Assert.Empty(h.Shown);
 			}
 		}
@@ -78,15 +80,18 @@ namespace knowledge_Tree.Tests
 		{
 			using (FormHarness h = new FormHarness(Sample))
 			{
-				h.Select(0, 1);
+				h.Select(1);
 				h.Key(Keys.Delete);
-				Assert.Equal("100000000:A/a 110000000:A1 111000000:A11 200000000:B", h.Table());
+				Assert.Equal("100000000:A/a 110000000:A1 111000000:A11 120000000:A2", h.Table());
+				h.Answer("OK", () => h.Key(Keys.Delete));
+				h.Select();
+				h.Answer("Yes", () => h.Key(Keys.Delete));
 				h.Select(0);
 				h.Answer("Yes", () => h.Click("toolStripMenuItem5"));
-				Assert.Equal(new[] { "你确认要删除及该结点的所有子结点吗？将无法恢复。提示", "删除3条记录！" }, h.Shown);
-				Assert.Equal("200000000:B", h.Table());
-				Assert.Equal("数学[B]", FormHarness.Shape(h.Tree.Nodes[0]));
-				Assert.Equal(new[] { 200000000 }, h.Get<DataSet>("dataSet11").Tables["数总"].Rows.Cast<DataRow>().Select(r => (int)r["类号"]));
+				Assert.Equal(new[] { "没有选择结点！", "无TAG对象！不能删除！", "你确认要删除及该结点的所有子结点吗？将无法恢复。提示", "删除4条记录！" }, h.Shown);
+				Assert.Equal("", h.Table());
+				Assert.Equal("数学", FormHarness.Shape(h.Tree.Nodes[0]));
+				Assert.Empty(h.Get<DataSet>("dataSet11").Tables["数总"].Rows);
 			}
 		}
 
@@ -121,12 +126,18 @@ namespace knowledge_Tree.Tests
 		[Fact]
 		public void MoveUp_SwapsContentWithThePreviousSibling()
 		{
-			using (FormHarness h = new FormHarness(Sample))
+			using (FormHarness h = new FormHarness(Sample, "INSERT INTO 数总(类号, 内容, 说明) VALUES (130000000, 'A3', 'n')"))
 			{
-				h.Select(0, 1);
+				h.Select(0, 2);
 				h.Click("toolStripMenuItem7");
-				Assert.Equal("A[A2[A11] A1]", FormHarness.Shape(h.Node(0)));
-				Assert.Equal(SampleRows.Replace("A1 ", "X ").Replace("A2", "A1").Replace("X ", "A2 "), h.Table());
+				Assert.Equal("A[A1[A11] A3 A2]", FormHarness.Shape(h.Node(0)));
+				Assert.Equal(SampleRows.Replace("120000000:A2", "120000000:A3/n 130000000:A2"), h.Table());
+				h.Select(0, 1);
+				h.Answer("OK", () => h.Click("toolStripMenuItem7"));
+				h.Select();
+				h.Click("toolStripMenuItem7");
+				Assert.Equal(new[] { "有子结点的类不能上移！" }, h.Shown);
+				Assert.Equal("A[A1[A11] A3 A2]", FormHarness.Shape(h.Node(0)));
 			}
 		}
 

@@ -37,7 +37,7 @@ namespace knowledge_Tree.Tests
 		{
 			string chain = string.Join(",", Enumerable.Range(1, 9).Select(n => "(" + "111111111".Substring(0, n).PadRight(9, '0') + ", 'c')"));
 			string full = string.Join(",", Enumerable.Range(1, 8).Select(n => "(2" + n + "0000000, 'b')"));
-			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES " + chain + ", (200000000, 'B'), " + full))
+			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES " + chain + ", (200000000, 'B'), " + full, "UPDATE 数总 SET 说明 = 'n' WHERE 类号 = 200000000"))
 			{
 				string rows = h.Table();
 				h.Tree.SelectedNode = null;
@@ -53,6 +53,9 @@ namespace knowledge_Tree.Tests
 				Assert.Equal(new[] { "请点击选择以后再点击[或右击]修改！", "树的深度不能大于9层！", "该类已经满9个，原则上一个类别数不超过9。" }, h.Shown);
 				Assert.Equal(rows + " 290000000:b9", h.Table());
 				Assert.Equal("B[b b b b b b b b b9]", FormHarness.Shape(h.Node(1)));
+				h.Select(0);
+				h.Select(1);
+				Assert.Equal("n", h.Get<TextBox>("txtShuoMing").Text);
 			}
 		}
 
@@ -122,6 +125,7 @@ namespace knowledge_Tree.Tests
 				JobTests.Drag(h, h.Node(0, 1), h.Node(1));
 				JobTests.Drag(h, h.Node(1), h.Node(0, 0, 0, 0, 0, 0, 0, 0, 0));
 				JobTests.Drag(h, h.Node(2), h.Node(3));
+				JobTests.Drag(h, h.Node(0, 0), h.Tree.Nodes[0]);
 				Assert.Equal(new[] { "该类已经满9个，原则上一个类别数不超过9。", "不能增加结点。主键字段达到最大值！", "你要增加的子结点超过10，操作被拒绝。" }, h.Shown);
 				Assert.Equal(rows, h.Table());
 			}
