@@ -24,16 +24,10 @@ namespace knowledge_Tree
         {
 
             string sids = "";
-            
-            bool  jj = true;
-
 
             int idsMain = ids;
-            int idLin = 0;
-            int idLinL = 1;
             int a = ids;
             byte t = 0;
-            TreeNode k = new TreeNode() ;
             // -1 asks for the top level: it starts from 0 with step 100000000, and 0 itself passes
             // the "> -1" test.
             if (ids == -1)
@@ -62,7 +56,7 @@ namespace knowledge_Tree
 
             // Children are the ten codes ids + step*i, kept only if above the parent and below
             // the parent's next sibling; for 1000 the step is 100, so 1100..1900 qualify.
-            dt.DefaultView.RowFilter = "类号>" + idsMain + " and 类号<" + (ids + idMain[t] * 10) + "" + " and  类号 in (" + sids + ") ";
+            dt.DefaultView.RowFilter = "类号>" + idsMain + " and 类号<" + (ids + idMain[t] * 10) + " and  类号 in (" + sids + ") ";
 
             foreach (DataRowView dr in dt.DefaultView)
             {
@@ -103,7 +97,7 @@ namespace knowledge_Tree
                 }
 
                 tn.Text = dr["内容"].ToString();
-                tn.Tag = (DataRowView)dr;
+                tn.Tag = dr;
 
                 if (tneidf > tneid)
                 {
