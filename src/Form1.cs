@@ -615,7 +615,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		#endregion
 		private void 单表顺序采集_Load(object sender, System.EventArgs e)
 		{
-			if(oleDbConnection1.State.ToString() == "Closed")
+			if(oleDbConnection1.State == System.Data.ConnectionState.Closed)
 				oleDbConnection1.Open();
 			dts = oleDbConnection1.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables,new object []{null});
 			// Column 2 of the OLE DB tables schema is the table name. Names containing "AA" or
@@ -650,7 +650,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		}
 		#region  autoSetName
 		void combLbl_SelectedIndexChanged(object sender, System.EventArgs e) {}
-		private void button1_Click(object sender, System.EventArgs e) { string strSym = "，,.。、■●◆▲□○◇△"; }
+		private void button1_Click(object sender, System.EventArgs e) { }
 		void comboKemu_SelectedIndexChanged(object sender, System.EventArgs e) {
 			treeView1.Nodes.Clear();
 			tblNam = comboKemu.Items[this.comboKemu.SelectedIndex].ToString().Trim();
@@ -779,7 +779,6 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						// Rows are renumbered in the table before the tree nodes move, so a save
 						// error leaves the tree unchanged but the table edited.
 						Updat(witchDt);
-						TreeNode Tn = fatherNode.Parent;
 						temp_top.Remove();
 						fatherNode.Nodes.Add(temp_top);
 						fatherNode.Expand();
@@ -789,28 +788,23 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			}
 		}
 		/// <summary>
-		/// sel is overwritten at once, so the save always runs through adpArr[witchDt], whatever
-		/// the caller passes.
+		/// The save always runs through adpArr[witchDt]; sel is not read.
 		/// </summary>
 		public void Updat(int sel)
 		{
-			sel = 0;
-			if(sel == 0){
-				try
-				{
-					// The order is write, then AcceptChanges, then re-read. Filling again after
-					// the changes are accepted brings back values set by the database. Any
-					// exception is shown in a message and the pending changes stay in dt.
-					adpArr[witchDt].Update(this.dataSet11,dt.TableName);
-					dt.AcceptChanges();
-					adpArr[witchDt].Fill(this.dataSet11, dt.TableName);
-					dataGrid1.DataSource = dt;
-				}
-				catch(Exception ex)
-				{
-					MessageBox.Show(ex.ToString());
-				}
-				finally{}
+			try
+			{
+				// The order is write, then AcceptChanges, then re-read. Filling again after
+				// the changes are accepted brings back values set by the database. Any
+				// exception is shown in a message and the pending changes stay in dt.
+				adpArr[witchDt].Update(this.dataSet11,dt.TableName);
+				dt.AcceptChanges();
+				adpArr[witchDt].Fill(this.dataSet11, dt.TableName);
+				dataGrid1.DataSource = dt;
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(ex.ToString());
 			}
 		}
 		private void treeView1_DragOver(object sender, System.Windows.Forms.DragEventArgs e) {
@@ -873,7 +867,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 							j = 10000000;
 						else while((num = num / 10) % 10 == 0)
 								 j *= 10;}
-					drvi = (DataRowView)dv.AddNew();//创建新行
+					drvi = dv.AddNew();//创建新行
 					for(int k = 1; k < 10;k ++){
 						if(dt_o != null)
 							i = int.Parse(dt_o["类号"].ToString()) + j * k;
@@ -924,8 +918,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					}
 				}
 				Updat(witchDt);
-				if(new_alt_del == 2){
-				}else if(new_alt_del == 1)
+				if(new_alt_del == 1)
 					e.Node.Tag=drvi;
 				txtShuoMing.ReadOnly = true;
 				// The edit is over, so later selections show their notes again.
@@ -946,8 +939,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 				MessageBox.Show("请点击选择以后再点击[或右击]修改！");
 			else{
 				int ctl = 0;
-				TreeNode th = new TreeNode();//检测最大层数
-				th = treeView1.SelectedNode;
+				TreeNode th = treeView1.SelectedNode;//检测最大层数
 				while(th != null)
 				{
 					ctl ++;
@@ -1017,13 +1009,10 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		{
 			int lvl = 0;
 			treeView1.ExpandAll();
-			TreeNode tn = new TreeNode();//取得根节点
-			TreeNodeCollection tnc = treeView1.Nodes;
-			tn = treeView1.Nodes[0];
+			TreeNode tn = treeView1.Nodes[0];//取得根节点
 			// The file name is the current time with "-", "/" and ":" removed. It is written to
 			// the working directory, and a file with the same name is overwritten.
 			string path = Directory.GetCurrentDirectory() + "\\" + DateTime.Now.ToString().Replace("-","").Replace("/","").Replace(":","") + ".txt";
-			if (File.Exists(path)){}
 			sw = File.CreateText(path);
 			sw.WriteLine(tn.Text);
 			sw.WriteLine();
@@ -1046,7 +1035,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			string orderNo ="";
 			// j is this node's depth, one deeper than the caller's. Its children's text is
 			// appended to strArr[j].
-			int j = lvl = lvl + 1;
+			int j = lvl + 1;
 			foreach(TreeNode tn in cur.Nodes)
 			{
 				// No_S is not reset here, so numbering runs on across exports until 清除 resets it.
