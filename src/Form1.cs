@@ -76,7 +76,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		/// <summary>
 		/// Index into adpArr: 0 is the 数总 adapter and 1 is the 语法汉语树 adapter.
 		/// </summary>
-		int witchDt = 0;
+		int whichDt = 0;
 		TreeNode myOldNd = new TreeNode();
 		TreeNode copyNd = new TreeNode();
 		TreeNode curntND = null;
@@ -625,7 +625,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					comboKemu.Items.Add(dts.Rows[con][2].ToString());
 
 			dt = dataSet11.数总;
-			witchDt = 0;
+			whichDt = 0;
 			adp.Fill(dataSet11.数总);
 			TreeNode Tn = new TreeNode();
 			Tn.Text = "数学";
@@ -659,14 +659,14 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			// Only these two tables have an adapter in adpArr. Any other name is refused before
 			// Fill is called.
 			if(tblNam == "语法汉语树"){
-				witchDt = 1;
+				whichDt = 1;
 			}else if(tblNam == "数总"){
-				witchDt = 0;
+				whichDt = 0;
 			}else{
 				MessageBox.Show("选择的表格没有对应的执行路径！");
 				return;
 			}
-			adpArr[witchDt].Fill(this.dataSet11, tblNam);
+			adpArr[whichDt].Fill(this.dataSet11, tblNam);
 			dt = this.dataSet11.Tables[tblNam];
 			TreeNode myNew = new TreeNode();
 			myNew.Text = dt.TableName;
@@ -778,7 +778,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						}
 						// Rows are renumbered in the table before the tree nodes move, so a save
 						// error leaves the tree unchanged but the table edited.
-						Updat(witchDt);
+						Updat(whichDt);
 						temp_top.Remove();
 						fatherNode.Nodes.Add(temp_top);
 						fatherNode.Expand();
@@ -788,7 +788,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			}
 		}
 		/// <summary>
-		/// The save always runs through adpArr[witchDt]; sel is not read.
+		/// The save always runs through adpArr[whichDt]; sel is not read.
 		/// </summary>
 		public void Updat(int sel)
 		{
@@ -797,9 +797,9 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 				// The order is write, then AcceptChanges, then re-read. Filling again after
 				// the changes are accepted brings back values set by the database. Any
 				// exception is shown in a message and the pending changes stay in dt.
-				adpArr[witchDt].Update(this.dataSet11,dt.TableName);
+				adpArr[whichDt].Update(this.dataSet11,dt.TableName);
 				dt.AcceptChanges();
-				adpArr[witchDt].Fill(this.dataSet11, dt.TableName);
+				adpArr[whichDt].Fill(this.dataSet11, dt.TableName);
 				dataGrid1.DataSource = dt;
 			}
 			catch(Exception ex)
@@ -897,7 +897,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					}
 					// The table is re-read before the lookup, so any unsaved edits in dt are
 					// replaced by the stored rows.
-					adpArr[witchDt].Fill(dataSet11, dt.TableName);
+					adpArr[whichDt].Fill(dataSet11, dt.TableName);
 					dv.Sort="类号";
 					System.Data.DataRowView[] rows = dv.FindRows(temp_Drvi["类号"].ToString());
 					if(rows.Length > 0)
@@ -917,7 +917,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						return;
 					}
 				}
-				Updat(witchDt);
+				Updat(whichDt);
 				if(new_alt_del == 1)
 					e.Node.Tag=drvi;
 				txtShuoMing.ReadOnly = true;
@@ -1170,7 +1170,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 						// the deleted range leaves dt here before the table is filled again.
 						foreach(System.Data.DataRow gone in dt.Select("类号>" + (num - 1) + " and 类号<" + j))
 							dt.Rows.Remove(gone);
-						adpArr[witchDt].Fill(this.dataSet11, tblNam);
+						adpArr[whichDt].Fill(this.dataSet11, tblNam);
 					}
 				}else{
 					System.Data.DataRowView drvi = treeView1.SelectedNode.Tag as System.Data.DataRowView;
@@ -1251,9 +1251,9 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			No_S = 0;
 		}
 		private void button7_Click(object sender, System.EventArgs e) {
-			adpArr[witchDt].Update(this.dataSet11,dt.TableName);
+			adpArr[whichDt].Update(this.dataSet11,dt.TableName);
 			dt.AcceptChanges();
-			adpArr[witchDt].Fill(this.dataSet11, dt.TableName);
+			adpArr[whichDt].Fill(this.dataSet11, dt.TableName);
 			dataGrid1.DataSource = dt;
 		}
 		private void button8_Click(object sender, System.EventArgs e) {
@@ -1261,9 +1261,9 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			// gives row 0 there.
 			if(this.dataGrid1.BindingContext[dt].Position != -1) {
 				dt.DefaultView.Delete(dataGrid1.CurrentRowIndex);
-				adpArr[witchDt].Update(dataSet11, dt.TableName);
+				adpArr[whichDt].Update(dataSet11, dt.TableName);
 				dt.AcceptChanges();
-				adpArr[witchDt].Fill(dataSet11, dt.TableName);
+				adpArr[whichDt].Fill(dataSet11, dt.TableName);
 				dataGrid1.Update();
 			} else {
 				MessageBox.Show("请选择一行！");
