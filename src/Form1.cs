@@ -20,28 +20,28 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		private System.Windows.Forms.RichTextBox richTextBox1;
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.ImageList imageList1;
-		private System.Windows.Forms.ContextMenu contextMenuStrip1;
-		private System.Windows.Forms.MenuItem toolStripMenuItem1;
-		private System.Windows.Forms.MenuItem toolStripMenuItem2;
-		private System.Windows.Forms.MenuItem toolStripMenuItem3;
-		private System.Windows.Forms.MenuItem toolStripMenuItem4;
-		private System.Windows.Forms.MenuItem toolStripMenuItem5;
-		private System.Windows.Forms.MenuItem toolStripMenuItem6;
-		private System.Windows.Forms.MenuItem 纟ToolStripMenuItem;
+		private System.Windows.Forms.ContextMenu contextMenu1;
+		private System.Windows.Forms.MenuItem contextMenuItem1;
+		private System.Windows.Forms.MenuItem contextMenuItem2;
+		private System.Windows.Forms.MenuItem contextMenuItem3;
+		private System.Windows.Forms.MenuItem contextMenuItem4;
+		private System.Windows.Forms.MenuItem contextMenuItem5;
+		private System.Windows.Forms.MenuItem contextMenuItem6;
+		private System.Windows.Forms.MenuItem 纟MenuItem;
 		private System.Windows.Forms.Button button2;
 		private System.Windows.Forms.TextBox txtShuoMing;
-		private System.Windows.Forms.MenuItem 修改ToolStripMenuItem;
+		private System.Windows.Forms.MenuItem 修改MenuItem;
 		private System.Windows.Forms.Button button3;
 		private System.Windows.Forms.ComboBox comboKemu;
 		private System.Windows.Forms.Button button4;
-		private System.Windows.Forms.MenuItem 分类依据ToolStripMenuItem;
-		private System.Windows.Forms.MenuItem 时间ToolStripMenuItem;
-		private System.Windows.Forms.MenuItem 空间ToolStripMenuItem;
-		private System.Windows.Forms.MenuItem 从数据库动态读ToolStripMenuItem;
+		private System.Windows.Forms.MenuItem 分类依据MenuItem;
+		private System.Windows.Forms.MenuItem 时间MenuItem;
+		private System.Windows.Forms.MenuItem 空间MenuItem;
+		private System.Windows.Forms.MenuItem 从数据库动态读MenuItem;
 		private System.Windows.Forms.Button button5;
 		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.MenuItem toolStripMenuItem7;
-		private System.Windows.Forms.MenuItem toolStripMenuItem8;
+		private System.Windows.Forms.MenuItem contextMenuItem7;
+		private System.Windows.Forms.MenuItem contextMenuItem8;
 		private System.Windows.Forms.MenuItem menuItem1;
 		private System.Windows.Forms.MenuItem menuItem2;
 		private System.Data.OleDb.OleDbCommand oleDbSelectCommand1;
@@ -106,21 +106,21 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
 			this.treeView1 = new System.Windows.Forms.TreeView();
-			this.contextMenuStrip1 = new System.Windows.Forms.ContextMenu();
-			this.toolStripMenuItem1 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem2 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem3 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem4 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem5 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem6 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem7 = new System.Windows.Forms.MenuItem();
-			this.toolStripMenuItem8 = new System.Windows.Forms.MenuItem();
-			this.修改ToolStripMenuItem = new System.Windows.Forms.MenuItem();
-			this.纟ToolStripMenuItem = new System.Windows.Forms.MenuItem();
-			this.分类依据ToolStripMenuItem = new System.Windows.Forms.MenuItem();
-			this.时间ToolStripMenuItem = new System.Windows.Forms.MenuItem();
-			this.空间ToolStripMenuItem = new System.Windows.Forms.MenuItem();
-			this.从数据库动态读ToolStripMenuItem = new System.Windows.Forms.MenuItem();
+			this.contextMenu1 = new System.Windows.Forms.ContextMenu();
+			this.contextMenuItem1 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem2 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem3 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem4 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem5 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem6 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem7 = new System.Windows.Forms.MenuItem();
+			this.contextMenuItem8 = new System.Windows.Forms.MenuItem();
+			this.修改MenuItem = new System.Windows.Forms.MenuItem();
+			this.纟MenuItem = new System.Windows.Forms.MenuItem();
+			this.分类依据MenuItem = new System.Windows.Forms.MenuItem();
+			this.时间MenuItem = new System.Windows.Forms.MenuItem();
+			this.空间MenuItem = new System.Windows.Forms.MenuItem();
+			this.从数据库动态读MenuItem = new System.Windows.Forms.MenuItem();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.richTextBox1 = new System.Windows.Forms.RichTextBox();
 			this.comboKemu = new System.Windows.Forms.ComboBox();
@@ -164,7 +164,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			this.treeView1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Bottom);
 			this.treeView1.BackColor = System.Drawing.SystemColors.InfoText;
-			this.treeView1.ContextMenu = this.contextMenuStrip1;
+			this.treeView1.ContextMenu = this.contextMenu1;
 			this.treeView1.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
 			this.treeView1.ForeColor = System.Drawing.SystemColors.Window;
 			this.treeView1.HideSelection = false;
@@ -186,95 +186,95 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			this.treeView1.BeforeLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.treeView1_BeforeLabelEdit);
 			this.treeView1.DragDrop += new System.Windows.Forms.DragEventHandler(this.treeView1_DragDrop);
 			// 
-			// contextMenuStrip1
+			// contextMenu1
 			// 
-			this.contextMenuStrip1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																							  this.toolStripMenuItem1,
-																							  this.toolStripMenuItem2,
-																							  this.toolStripMenuItem3,
-																							  this.toolStripMenuItem4,
-																							  this.toolStripMenuItem5,
-																							  this.toolStripMenuItem6,
-																							  this.toolStripMenuItem7,
-																							  this.toolStripMenuItem8});
+			this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																							  this.contextMenuItem1,
+																							  this.contextMenuItem2,
+																							  this.contextMenuItem3,
+																							  this.contextMenuItem4,
+																							  this.contextMenuItem5,
+																							  this.contextMenuItem6,
+																							  this.contextMenuItem7,
+																							  this.contextMenuItem8});
 			// 
-			// toolStripMenuItem1
+			// contextMenuItem1
 			// 
-			this.toolStripMenuItem1.Index = 0;
-			this.toolStripMenuItem1.Text = "复制";
-			this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click_1);
+			this.contextMenuItem1.Index = 0;
+			this.contextMenuItem1.Text = "复制";
+			this.contextMenuItem1.Click += new System.EventHandler(this.contextMenuItem1_Click_1);
 			// 
-			// toolStripMenuItem2
+			// contextMenuItem2
 			// 
-			this.toolStripMenuItem2.Index = 1;
-			this.toolStripMenuItem2.Text = "删除[树结点]";
-			this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click_1);
+			this.contextMenuItem2.Index = 1;
+			this.contextMenuItem2.Text = "删除[树结点]";
+			this.contextMenuItem2.Click += new System.EventHandler(this.contextMenuItem2_Click_1);
 			// 
-			// toolStripMenuItem3
+			// contextMenuItem3
 			// 
-			this.toolStripMenuItem3.Index = 2;
-			this.toolStripMenuItem3.Text = "粘贴";
-			this.toolStripMenuItem3.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+			this.contextMenuItem3.Index = 2;
+			this.contextMenuItem3.Text = "粘贴";
+			this.contextMenuItem3.Click += new System.EventHandler(this.contextMenuItem3_Click);
 			// 
-			// toolStripMenuItem4
+			// contextMenuItem4
 			// 
-			this.toolStripMenuItem4.Index = 3;
-			this.toolStripMenuItem4.Text = "增加[F12]";
-			this.toolStripMenuItem4.Click += new System.EventHandler(this.toolStripMenuItem4_Click_1);
+			this.contextMenuItem4.Index = 3;
+			this.contextMenuItem4.Text = "增加[F12]";
+			this.contextMenuItem4.Click += new System.EventHandler(this.contextMenuItem4_Click_1);
 			// 
-			// toolStripMenuItem5
+			// contextMenuItem5
 			// 
-			this.toolStripMenuItem5.Index = 4;
-			this.toolStripMenuItem5.Text = "删除[数据]";
-			this.toolStripMenuItem5.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
+			this.contextMenuItem5.Index = 4;
+			this.contextMenuItem5.Text = "删除[数据]";
+			this.contextMenuItem5.Click += new System.EventHandler(this.contextMenuItem5_Click);
 			// 
-			// toolStripMenuItem6
+			// contextMenuItem6
 			// 
-			this.toolStripMenuItem6.Index = 5;
-			this.toolStripMenuItem6.Text = "修改";
-			this.toolStripMenuItem6.Click += new System.EventHandler(this.toolStripMenuItem6_Click);
+			this.contextMenuItem6.Index = 5;
+			this.contextMenuItem6.Text = "修改";
+			this.contextMenuItem6.Click += new System.EventHandler(this.contextMenuItem6_Click);
 			// 
-			// toolStripMenuItem7
+			// contextMenuItem7
 			// 
-			this.toolStripMenuItem7.Index = 6;
-			this.toolStripMenuItem7.Text = "往上一行";
-			this.toolStripMenuItem7.Click += new System.EventHandler(this.toolStripMenuItem7_Click_1);
+			this.contextMenuItem7.Index = 6;
+			this.contextMenuItem7.Text = "往上一行";
+			this.contextMenuItem7.Click += new System.EventHandler(this.contextMenuItem7_Click_1);
 			// 
-			// toolStripMenuItem8
+			// contextMenuItem8
 			// 
-			this.toolStripMenuItem8.Index = 7;
-			this.toolStripMenuItem8.Text = "";
-			this.toolStripMenuItem8.Click += new System.EventHandler(this.toolStripMenuItem8_Click);
+			this.contextMenuItem8.Index = 7;
+			this.contextMenuItem8.Text = "";
+			this.contextMenuItem8.Click += new System.EventHandler(this.contextMenuItem8_Click);
 			// 
-			// 修改ToolStripMenuItem
+			// 修改MenuItem
 			// 
-			this.修改ToolStripMenuItem.Index = -1;
-			this.修改ToolStripMenuItem.Text = "修改";
+			this.修改MenuItem.Index = -1;
+			this.修改MenuItem.Text = "修改";
 			// 
-			// 纟ToolStripMenuItem
+			// 纟MenuItem
 			// 
-			this.纟ToolStripMenuItem.Index = -1;
-			this.纟ToolStripMenuItem.Text = "";
+			this.纟MenuItem.Index = -1;
+			this.纟MenuItem.Text = "";
 			// 
-			// 分类依据ToolStripMenuItem
+			// 分类依据MenuItem
 			// 
-			this.分类依据ToolStripMenuItem.Index = -1;
-			this.分类依据ToolStripMenuItem.Text = "分类依据";
+			this.分类依据MenuItem.Index = -1;
+			this.分类依据MenuItem.Text = "分类依据";
 			// 
-			// 时间ToolStripMenuItem
+			// 时间MenuItem
 			// 
-			this.时间ToolStripMenuItem.Index = -1;
-			this.时间ToolStripMenuItem.Text = "时间";
+			this.时间MenuItem.Index = -1;
+			this.时间MenuItem.Text = "时间";
 			// 
-			// 空间ToolStripMenuItem
+			// 空间MenuItem
 			// 
-			this.空间ToolStripMenuItem.Index = -1;
-			this.空间ToolStripMenuItem.Text = "空间";
+			this.空间MenuItem.Index = -1;
+			this.空间MenuItem.Text = "空间";
 			// 
-			// 从数据库动态读ToolStripMenuItem
+			// 从数据库动态读MenuItem
 			// 
-			this.从数据库动态读ToolStripMenuItem.Index = -1;
-			this.从数据库动态读ToolStripMenuItem.Text = "从数据库动态读";
+			this.从数据库动态读MenuItem.Index = -1;
+			this.从数据库动态读MenuItem.Text = "从数据库动态读";
 			// 
 			// imageList1
 			// 
@@ -927,7 +927,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			}
 		}
 		private void button2_Click(object sender, System.EventArgs e) { }
-		private void toolStripMenuItem2_Click(object sender, System.EventArgs e) { addNode();}
+		private void contextMenuItem2_Click(object sender, System.EventArgs e) { addNode();}
 		/// <summary>
 		/// Class numbers (类号) encode the path digit by digit, one decimal place per level from the
 		/// left, with trailing zeros marking unused deeper levels. A child's step is found by
@@ -962,7 +962,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 				}
 			}
 		}
-		private void toolStripMenuItem1_Click(object sender, System.EventArgs e) {//删除
+		private void contextMenuItem1_Click(object sender, System.EventArgs e) {//删除
 			new_alt_del =3;
 			if(treeView1.SelectedNode.Text == "")
 				treeView1.SelectedNode.Remove();
@@ -980,7 +980,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 				treeView1.SelectedNode.Remove();
 			}
 		}
-		private void 修改ToolStripMenuItem_Click(object sender, System.EventArgs e) {
+		private void 修改MenuItem_Click(object sender, System.EventArgs e) {
 			if(treeView1.SelectedNode.Text == "")
 				new_alt_del = 1;
 			else
@@ -1078,13 +1078,13 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			else{
 				txtShuoMing.Visible = true;
 				txtShuoMing.ReadOnly = false;}}
-		private void toolStripMenuItem4_Click(object sender, System.EventArgs e) {}
+		private void contextMenuItem4_Click(object sender, System.EventArgs e) {}
 		#endregion End of AutonomicInitializeComponent
-		private void toolStripMenuItem7_Click(object sender, System.EventArgs e) {
+		private void contextMenuItem7_Click(object sender, System.EventArgs e) {
 			if(copyNd != null){
-				this.toolStripMenuItem6.Enabled = true;
-				this.toolStripMenuItem7.Enabled = false;
-				this.toolStripMenuItem1.Enabled = false;
+				this.contextMenuItem6.Enabled = true;
+				this.contextMenuItem7.Enabled = false;
+				this.contextMenuItem1.Enabled = false;
 				// A clone is pasted, so later edits to the copied node do not change the pasted
 				// nodes.
 				TreeNode tempCopy = (TreeNode)copyNd.Clone();
@@ -1105,33 +1105,33 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			}else if(e.KeyData == Keys.Delete)
 				delNode();}
 		private void menuItem1_Click(object sender, System.EventArgs e) {}
-		private void toolStripMenuItem1_Click_1(object sender, System.EventArgs e) {
+		private void contextMenuItem1_Click_1(object sender, System.EventArgs e) {
 			if(curntND != null){
 				copyNd = curntND;
-				this.toolStripMenuItem6.Enabled = false;
-				this.toolStripMenuItem7.Enabled = true;
+				this.contextMenuItem6.Enabled = false;
+				this.contextMenuItem7.Enabled = true;
 			}}
-		private void toolStripMenuItem2_Click_1(object sender, System.EventArgs e) {
+		private void contextMenuItem2_Click_1(object sender, System.EventArgs e) {
 			if(curntND != null)
 				this.curntND.Remove();
 			else
 				MessageBox.Show("没有选择结点！");
 		}
-		private void toolStripMenuItem3_Click(object sender, System.EventArgs e) {//粘贴操作
+		private void contextMenuItem3_Click(object sender, System.EventArgs e) {//粘贴操作
 			if(copyNd != null){
-				this.toolStripMenuItem6.Enabled = true;
-				this.toolStripMenuItem7.Enabled = false;
-				this.toolStripMenuItem1.Enabled = false;//修改状态禁止复制
+				this.contextMenuItem6.Enabled = true;
+				this.contextMenuItem7.Enabled = false;
+				this.contextMenuItem1.Enabled = false;//修改状态禁止复制
 				TreeNode tempCopy = (TreeNode)copyNd.Clone();//取根结点
 				if(MessageBox.Show("","是否建立复制的根结点？",MessageBoxButtons.YesNo) == DialogResult.No){
 					foreach(System.Windows.Forms.TreeNode ittm in tempCopy.Nodes)
 						curntND.Nodes.Add(ittm);}
 				else
 					curntND.Nodes.Add(tempCopy);}}
-		private void toolStripMenuItem4_Click_1(object sender, System.EventArgs e) {
+		private void contextMenuItem4_Click_1(object sender, System.EventArgs e) {
 			this.txtShuoMing.Text = "";
 			addNode();}
-		private void toolStripMenuItem5_Click(object sender, System.EventArgs e) {
+		private void contextMenuItem5_Click(object sender, System.EventArgs e) {
 			delNode();
 		}
 		void delNode() {//删除
@@ -1182,7 +1182,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 					Updat(0);
 					treeView1.SelectedNode.Remove();
 				}}}
-		private void toolStripMenuItem6_Click(object sender, System.EventArgs e) {
+		private void contextMenuItem6_Click(object sender, System.EventArgs e) {
 			if(treeView1.SelectedNode.Text == "")
 				new_alt_del = 1;
 			else
@@ -1191,7 +1191,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 			txtShuoMing.Visible = true;
 			txtShuoMing.ReadOnly = false;
 		}
-		private void toolStripMenuItem8_Click(object sender, System.EventArgs e) {}
+		private void contextMenuItem8_Click(object sender, System.EventArgs e) {}
 		private void button6_Click(object sender, System.EventArgs e) {
 			if(be_end){
 				treeView1.Nodes[0].EnsureVisible();
@@ -1204,7 +1204,7 @@ public class 单表顺序采集 : System.Windows.Forms.Form
 				be_end = true;
 			}
 		}
-		private void toolStripMenuItem7_Click_1(object sender, System.EventArgs e) { upRow();}
+		private void contextMenuItem7_Click_1(object sender, System.EventArgs e) { upRow();}
 		public void upRow(){
 			// The root and a first child have no previous sibling to swap with.
 			if(curntND.Parent == null || curntND == curntND.Parent.Nodes[0])

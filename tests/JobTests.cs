@@ -66,7 +66,7 @@ namespace knowledge_Tree.Tests
 			using (FormHarness h = new FormHarness(Sample))
 			{
 				h.Select(0, 1);
-				h.Click("toolStripMenuItem6");
+				h.Click("contextMenuItem6");
 				h.Get<TextBox>("txtShuoMing").Text = "注";
 				h.Type("A2改");
 				Assert.Equal(SampleRows.Replace("120000000:A2", "120000000:A2改/注"), h.Table());
@@ -87,7 +87,7 @@ namespace knowledge_Tree.Tests
 				h.Select();
 				h.Answer("Yes", () => h.Key(Keys.Delete));
 				h.Select(0);
-				h.Answer("Yes", () => h.Click("toolStripMenuItem5"));
+				h.Answer("Yes", () => h.Click("contextMenuItem5"));
 				Assert.Equal(new[] { "没有选择结点！", "无TAG对象！不能删除！", "你确认要删除及该结点的所有子结点吗？将无法恢复。提示", "删除4条记录！" }, h.Shown);
 				Assert.Equal("", h.Table());
 				Assert.Equal("数学", FormHarness.Shape(h.Tree.Nodes[0]));
@@ -101,7 +101,7 @@ namespace knowledge_Tree.Tests
 			using (FormHarness h = new FormHarness(Sample))
 			{
 				h.Select(0, 0);
-				h.Click("toolStripMenuItem2");
+				h.Click("contextMenuItem2");
 				Assert.Equal("数学[A[A2] B]", FormHarness.Shape(h.Tree.Nodes[0]));
 				Assert.Equal(SampleRows, h.Table());
 			}
@@ -113,11 +113,11 @@ namespace knowledge_Tree.Tests
 			using (FormHarness h = new FormHarness(Sample))
 			{
 				h.Select(0);
-				h.Click("toolStripMenuItem1");
+				h.Click("contextMenuItem1");
 				h.Select(1);
-				h.Answer("No", () => h.Click("toolStripMenuItem3"));
+				h.Answer("No", () => h.Click("contextMenuItem3"));
 				Assert.Equal("B[A1[A11] A2]", FormHarness.Shape(h.Node(1)));
-				h.Answer("Yes", () => h.Click("toolStripMenuItem3"));
+				h.Answer("Yes", () => h.Click("contextMenuItem3"));
 				Assert.Equal("B[A1[A11] A2 A[A1[A11] A2]]", FormHarness.Shape(h.Node(1)));
 				Assert.Equal(SampleRows, h.Table());
 			}
@@ -129,13 +129,13 @@ namespace knowledge_Tree.Tests
 			using (FormHarness h = new FormHarness(Sample, "INSERT INTO 数总(类号, 内容, 说明) VALUES (130000000, 'A3', 'n')"))
 			{
 				h.Select(0, 2);
-				h.Click("toolStripMenuItem7");
+				h.Click("contextMenuItem7");
 				Assert.Equal("A[A1[A11] A3 A2]", FormHarness.Shape(h.Node(0)));
 				Assert.Equal(SampleRows.Replace("120000000:A2", "120000000:A3/n 130000000:A2"), h.Table());
 				h.Select(0, 1);
-				h.Answer("OK", () => h.Click("toolStripMenuItem7"));
+				h.Answer("OK", () => h.Click("contextMenuItem7"));
 				h.Select();
-				h.Click("toolStripMenuItem7");
+				h.Click("contextMenuItem7");
 				Assert.Equal(new[] { "有子结点的类不能上移！" }, h.Shown);
 				Assert.Equal("A[A1[A11] A3 A2]", FormHarness.Shape(h.Node(0)));
 			}

@@ -14,10 +14,10 @@ namespace knowledge_Tree.Tests
 			using (FormHarness h = new FormHarness("INSERT INTO 数总(类号, 内容) VALUES (0, '零'), (100000000, 'A'), (110000000, 'A1'), (130000000, 'A3'), (200000000, 'B')"))
 			{
 				h.Select(1);
-				h.Click("toolStripMenuItem4");
+				h.Click("contextMenuItem4");
 				h.Type("A2");
 				h.Select(0);
-				h.Click("toolStripMenuItem4");
+				h.Click("contextMenuItem4");
 				h.Type("Z1");
 				h.Select();
 				h.Key(Keys.F12);
@@ -65,7 +65,7 @@ namespace knowledge_Tree.Tests
 			using (FormHarness h = new FormHarness(JobTests.Sample))
 			{
 				h.Select(0);
-				h.Click("toolStripMenuItem6");
+				h.Click("contextMenuItem6");
 				h.Type("Ax");
 				Assert.Equal(JobTests.SampleRows.Replace(":A/", ":Ax/"), h.Table());
 			}
