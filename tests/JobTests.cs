@@ -7,7 +7,7 @@ using Xunit;
 
 namespace knowledge_Tree.Tests
 {
-	/// <summary>One short test for each job of JOBS.md, driving the form as InitializeComponent wires it.</summary>
+	/// <summary>One short test for each job of the editor, driving the form as InitializeComponent wires it.</summary>
 	public class JobTests
 	{
 		/// <summary>数学[A[A1[A11] A2] B]</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace knowledge_Tree.Tests
 {
-	/// <summary>The rules the jobs rest on, and the slips mended in them.</summary>
+	/// <summary>The rules the jobs rest on.</summary>
 	public class RuleTests
 	{
 		[Fact]
